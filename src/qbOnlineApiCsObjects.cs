@@ -300,7 +300,7 @@ namespace qbOnlineApiNamespace
                     // Any name beginning with "FEB", in any letter case, is swapped for a fixed
                     // string. All other months pass through unchanged.
                     if ( r_val.StartsWith("FEB", StringComparison.OrdinalIgnoreCase) ) {
-                        r_val = "Februry";
+                        r_val = "February";
                     }
                 } catch {
                 }
@@ -317,7 +317,7 @@ namespace qbOnlineApiNamespace
                     // Same conversion as FiscalYearStartMonthStr.
                     r_val = m_IntuitCompanyInfo.TaxYearStartMonth.ToString();
                     if (r_val.StartsWith("FEB", StringComparison.OrdinalIgnoreCase)) {
-                        r_val = "Februry";
+                        r_val = "February";
                     }
                 } catch {
                 }
@@ -635,7 +635,7 @@ namespace qbOnlineApiNamespace
                 return m_IntuitAccount.SubAccount;
             }
             set {
-                m_IntuitAccount.SubAccount = false;
+                m_IntuitAccount.SubAccount = value;
             }
         }
         
