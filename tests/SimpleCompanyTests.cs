@@ -65,8 +65,8 @@ namespace qbOnlineApi.Tests
             Assert.Equal(string.Empty, company.FaxString);
             Assert.Equal(string.Empty, company.WebAddrString);
             PhysicalAddress addr = company.PhysicalAddress;
-            Assert.Equal(string.Empty, addr.City + addr.PostalCode + addr.Line1 + addr.Line2 + addr.Line3 + addr.Line4);
-            Assert.NotNull(addr.Line4);
+            Assert.All(new string[] { addr.City, addr.PostalCode, addr.Line1, addr.Line2, addr.Line3, addr.Line4 },
+                       field => Assert.Equal(string.Empty, field));
         }
     }
 }
