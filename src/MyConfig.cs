@@ -353,7 +353,7 @@ namespace qbOnlineApiNamespace
                     nodeText = root.SelectSingleNode("//" + v_TagName);
                     if (nodeText != null)
                     {
-                        if (string.Compare(v_newTextValue, nodeText.InnerText, StringComparison.OrdinalIgnoreCase) != 0)
+                        if (string.Compare(v_newTextValue, nodeText.InnerText, StringComparison.Ordinal) != 0)
                         {
                             nodeText.InnerText = v_newTextValue;
                             bChange = true;
