@@ -722,8 +722,8 @@ namespace qbOnlineApiNamespace
                 try {
                     // These conversions are done only to check the values. FromOADate throws for
                     // day numbers outside the range DateTime supports.
-                    DateTime dtSt = DateTime.FromOADate(v_sDate);
-                    DateTime dtEd = DateTime.FromOADate(v_eDate);
+                    DateTime.FromOADate(v_sDate);
+                    DateTime.FromOADate(v_eDate);
                 }
                 catch {
                     bDateOk = false;
