@@ -773,14 +773,14 @@ namespace qbOnlineApiNamespace
         /// <summary>
         /// ToString with IsRangeValid flag
         /// </summary>
-        /// <param name="iStringFormat">DateTime.ToString(sDateFormat)</param>
+        /// <param name="sDateFormat">DateTime.ToString(sDateFormat)</param>
         /// <returns></returns>
-        public string ToString(string iStringFormat)
+        public string ToString(string sDateFormat)
         {
             // The dates are formatted before the validity flag is read, because formatting can
             // clear the flag.
-            string dtStart = DateStarting.ToString(iStringFormat);
-            string dtEnd = DateEnding.ToString(iStringFormat);
+            string dtStart = DateStarting.ToString(sDateFormat);
+            string dtEnd = DateEnding.ToString(sDateFormat);
             // A valid range gives text such as "[2020-01-01 ,2020-12-31]". An invalid range has
             // "False" appended after the closing bracket.
             string retRange = "[" + dtStart + " ," + dtEnd + "]" +
